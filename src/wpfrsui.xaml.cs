@@ -16,8 +16,6 @@ using System.IO;
 using System.Runtime;
 using System.Runtime.InteropServices;
 using TDCOLib;
-using Captiva.IPEDesign;
-using Captiva.IPEDesign.Interfaces.Services.General;
 
 using System.ComponentModel;
 using ImportFiles.Rul.Properties;

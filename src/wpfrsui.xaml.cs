@@ -260,8 +260,9 @@ namespace ImportFiles.Rul
         return;
 
       // The snapshot is taken only after a successful write, so a failed savedata leaves the old
-      // baseline in place.
+      // baseline in place. The folders get their restore point at the same time.
       PreviousSettings = SettingsToString();
+      CreateAppServiceRestorePoint();
       RS.Result = System.Windows.Forms.DialogResult.OK;
       RS.FireEvent("Save", System.Windows.Forms.DialogResult.OK);
     }
@@ -277,9 +278,10 @@ namespace ImportFiles.Rul
       for (var i = 0; i < splitted.Length && i < SettingsControls.Length; ++i)
         SettingsControls[i].WriteStringValue(RS, splitted[i]);
 
-      // Restore puts back the ruleset values but not the folder text boxes, and resets the change
+      // Restore puts back the ruleset values and the folder text boxes, and resets the change
       // flag so the next edit notifies again.
       RS.Result = System.Windows.Forms.DialogResult.Cancel;
+      RestorePreviousAppService();
 
       bChangeSentToFastDoc = false;
     }
@@ -606,8 +608,8 @@ namespace ImportFiles.Rul
       try
       {
         // ControlsToString reflects the current controls. Any difference from the last saved or
-        // loaded snapshot counts as unsaved.
-        if (PreviousSettings != ControlsToString())
+        // loaded snapshot, or a changed folder box, counts as unsaved.
+        if (PreviousSettings != ControlsToString() || AppSvcSettingsHaveChanged())
         {
           var msgBoxResult = System.Windows.MessageBox.Show(Properties.Resources.msgSaveChanges, Properties.Resources.titleUnsavedChanges, System.Windows.MessageBoxButton.YesNoCancel);
           // Yes saves, No reverts to the snapshot, and Cancel keeps the panel open by returning

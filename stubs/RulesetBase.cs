@@ -33,7 +33,8 @@ namespace TDCOLib
 		public string AppString(string strKey)
 		{
 			object oValue;
-			return settings.TryGetValue(strKey, out oValue) ? Convert.ToString(oValue) : "";
+			settings.TryGetValue(strKey, out oValue);
+			return Convert.ToString(oValue);
 		}
 
 		public bool AppBool(string strKey)

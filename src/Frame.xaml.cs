@@ -13,7 +13,10 @@ namespace ImportFiles.Rul
       InitializeComponent();
       RS = ruleset;
       // the same editor that the host embeds, so "Save", "Close" and CanCloseRS reach it
-      ccEditor.Content = RS.GetRulesetControl();
+      var editor = (wpfRSUI)RS.GetRulesetControl();
+      // setting Ruleset runs ReadSettings, so a reused editor drops edits an earlier Cancel discarded
+      editor.Ruleset = RS;
+      ccEditor.Content = editor;
     }
 
     private void btnOK_Click(object sender, RoutedEventArgs e)

@@ -170,8 +170,8 @@ namespace ImportFiles.Rul
       // keeping those of the previous one.
       bAppSvcRead = false;
       ReadAppServiceValues();
-      // The restore point is taken after the folders are read, so WriteAppServiceValues later
-      // writes only folders the user actually changed.
+      // The restore point is taken after the folders are read, so Restore puts back the folders
+      // as they were loaded.
       CreateAppServiceRestorePoint();
 
       // This snapshot is the baseline that OnCanCloseRS compares against and that Restore writes
@@ -311,6 +311,8 @@ namespace ImportFiles.Rul
     internal void SetWorkflowName(string strWorkflowName)
     {
       sWorkflowName = strWorkflowName;
+      // the keys now carry the workflow prefix, so folders read under the application are read again
+      bAppSvcRead = false;
       ReadAppServiceValues();
     }
 
@@ -490,10 +492,10 @@ namespace ImportFiles.Rul
     /// </summary>
     private void ReadAppServiceValues()
     {
-      // Reading needs both the application name and the workflow name, plus a setup node from
-      // SetCurrentSetupDCO. Until all three are known the call does nothing, and once it succeeds,
-      // later calls do nothing until ReadSettings clears bAppSvcRead.
-      if (sApplicationName.Length == 0 || sWorkflowName.Length == 0 || bAppSvcRead == true)
+      // Reading needs the application name, plus a setup node from SetCurrentSetupDCO; without a
+      // workflow name BuildAppKey uses the application prefix. Until both are known the call does
+      // nothing, and once it succeeds, later calls do nothing until bAppSvcRead is cleared.
+      if (sApplicationName.Length == 0 || bAppSvcRead == true)
         return;
 
       if (oDCOSetupNode == null)
@@ -515,15 +517,16 @@ namespace ImportFiles.Rul
     private void WriteAppServiceValues()
     {
       // Nothing is written before the folders have been read once. Otherwise the empty text boxes
-      // would differ from the null restore point and overwrite the stored folders.
+      // would overwrite the stored folders.
       if (sApplicationName.Length == 0 || bAppSvcRead == false)
         return;
-      // write changed folders to the application service
-      if (edFolder.Text != restoreFolder)
+      // write folders that differ from the stored ones; the restore point is not what is stored
+      // once a change has been saved, so it can't tell whether a folder set back needs writing
+      if (edFolder.Text != ReadFromAppService(sApplicationName, BuildAppKey(ASKeySourceFolder)))
         WriteToAppService(sApplicationName, BuildAppKey(ASKeySourceFolder), edFolder.Text);
-      if (edCopyFolder.Text != restoreCopyFolder)
+      if (edCopyFolder.Text != ReadFromAppService(sApplicationName, BuildAppKey(ASKeyCopyFolder)))
         WriteToAppService(sApplicationName, BuildAppKey(ASKeyCopyFolder), edCopyFolder.Text);
-      if (edProblemFolder.Text != restoreProblemFolder)
+      if (edProblemFolder.Text != ReadFromAppService(sApplicationName, BuildAppKey(ASKeyProblemFolder)))
         WriteToAppService(sApplicationName, BuildAppKey(ASKeyProblemFolder), edProblemFolder.Text);
     } // WriteAppServiceValues
 

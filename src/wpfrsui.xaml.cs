@@ -12,7 +12,6 @@ using DCAppleLib;
 
 using System.Windows.Forms;
 
-using System.IO;
 using System.Runtime;
 using System.Runtime.InteropServices;
 using TDCOLib;
@@ -711,7 +710,7 @@ namespace ImportFiles.Rul
         // no type can be added next to multipage TIFF.
         FileTypesEnabled(chkMultipage.IsChecked.Value == false);
       }
-      catch (Exception exException)
+      catch (Exception)
       {
       }
 
@@ -721,7 +720,6 @@ namespace ImportFiles.Rul
 
     bool NonTiffChecked()
     {
-      bool bRet = false;
       try
       {
         // IsChecked.Value throws for an indeterminate (null) state. The catch then returns false,
@@ -753,10 +751,10 @@ namespace ImportFiles.Rul
         if (chkCustom.IsChecked.Value == true)
           return true;
       }
-      catch (Exception exException)
+      catch (Exception)
       {
       }
-      return bRet;
+      return false;
     }
     void FileTypesEnabled(bool flag)
     {

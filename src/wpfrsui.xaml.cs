@@ -563,13 +563,13 @@ namespace ImportFiles.Rul
       return false;
     } // AppSvcSettingsHaveChanged
 
-    internal void SetSetupDCO(IDCOSetup oDCO)
+    internal void SetSetupDCO(IDCOSetup oSetup)
     {
-      oDCOSetup = oDCO;
+      oDCOSetup = oSetup;
 
       // Two levels up from the setup file: for a path like C:\App\dcos\x.dco, sDCOsPath is
       // C:\App\dcos and the folder dialogs start in C:\App.
-      string sDCOsPath = Directory.GetParent(oDCO.Path).FullName;
+      string sDCOsPath = Directory.GetParent(oSetup.Path).FullName;
 
       // set the default path to the parent folder of the dcos directory
       sLastFolder = Directory.GetParent(sDCOsPath).FullName;

@@ -247,9 +247,8 @@ namespace ImportFiles.Rul
 		public override int ShowRuleset()
 		{
 			Frame frame = new Frame(this);
-			bool? bOK = frame.ShowDialog();
 			// Returns 1 only when the dialog closed with true; cancel or a null result returns 2.
-			if (bOK.GetValueOrDefault() && bOK != null)
+			if (frame.ShowDialog() == true)
 			{
 				return 1;
 			}
@@ -367,29 +366,25 @@ namespace ImportFiles.Rul
 				case "SetupDCO":
 					if (null != oValue && oValue is IDCOSetup && null != rulesetGUI)
 					{
-						IDCOSetup dcsOn = oValue as IDCOSetup;
-						rulesetGUI.SetSetupDCO(dcsOn);
+						rulesetGUI.SetSetupDCO((IDCOSetup)oValue);
 					}
 					break;
 				case "DCO":
 					if (null != oValue && oValue is IDCO && null != rulesetGUI)
 					{
-						IDCO dco = oValue as IDCO;
-						rulesetGUI.SetDCO(dco);
+						rulesetGUI.SetDCO((IDCO)oValue);
 					}
 					break;
 				case "CurrentSetupDCO":
 					if (null != oValue && oValue is IDCOSetupNode && null != rulesetGUI)
 					{
-						IDCOSetupNode dcon = oValue as IDCOSetupNode;
-						rulesetGUI.SetCurrentSetupDCO(dcon);
+						rulesetGUI.SetCurrentSetupDCO((IDCOSetupNode)oValue);
 					}
 					break;
 				case "CurrentDCO":
 					if (null != oValue && oValue is IDCO && null != rulesetGUI)
 					{
-						IDCO dco = oValue as IDCO;
-						rulesetGUI.SetCurrentDCO(dco);
+						rulesetGUI.SetCurrentDCO((IDCO)oValue);
 					}
 					break;
 				case "DCOLocked":
@@ -407,8 +402,7 @@ namespace ImportFiles.Rul
 				case "Application":
 					if (null != oValue && oValue is DCAppleLib.IDCAppInfo && null != rulesetGUI)
 					{
-						DCAppleLib.IDCAppInfo appleInfo = oValue as DCAppleLib.IDCAppInfo;
-						rulesetGUI.SetApplicationName(appleInfo.Name);
+						rulesetGUI.SetApplicationName(((DCAppleLib.IDCAppInfo)oValue).Name);
 					}
 					break;
 				case "Workflow":

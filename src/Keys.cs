@@ -24,10 +24,7 @@ namespace ImportFiles.Rul
         internal const string TypeGIF = "TypeGIF";
         internal const string TypeXLS = "TypeXLS";
         internal const string TypeHTML = "TypeHTML";
-        /// <summary>
-        /// The string is "TypeAll", not "TypeALL", so it does not follow the constant's name.
-        /// </summary>
-        internal const string TypeALL = "TypeAll";
+        internal const string TypeAll = "TypeAll";
         internal const string TypeCustom = "TypeCustom";
         /// <summary>
         /// TypeCustom is the switch and this key holds the custom type value that goes with it.
